@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TargetGuiHelper : MonoBehaviour {
+	/// <summary>
+	/// Start and Update are empty, so this component adds no behaviour.
+	/// </summary>
+	void Start () {
+}
+	void Update () {
+	}
+}
