@@ -106,6 +106,30 @@ public class GunSelection : MonoBehaviour {
         }
         
     }
+    /// <summary>
+    /// Plays the theme's level with the selected gun, through the loading scene.
+    /// </summary>
+    void PLAY()
+    {
+        LoadingGame.levelname = StaticVariables.ThemeName + "Level1";
+        Application.LoadLevel("LoadingScene");
+    }
+    void NEXTGUN()
+    {
+        if (StaticVariables._selectedGunNumber < _guns.Length - 1)
+        {
+            StaticVariables._selectedGunNumber++;
+            SetGun();
+        }
+    }
+    void PREVIOUSGUN()
+    {
+        if (StaticVariables._selectedGunNumber > 0)
+        {
+            StaticVariables._selectedGunNumber--;
+            SetGun();
+        }
+    }
     void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
     {
         // For example, width 151 of 1280 on a 1920-wide screen gives 226.5 pixels.

@@ -22,6 +22,7 @@ public class LoadingGame : MonoBehaviour {
         }
         if (loadGame && Application.GetStreamProgressForLevel(levelname) == 1 )
             {
+                Application.LoadLevel(levelname);
             }
 	}
     /// <summary>

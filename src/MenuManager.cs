@@ -167,6 +167,7 @@ public class MenuManager : MonoBehaviour {
         levelSelectionBg.GetComponent<GUITexture>().enabled = true;
         themePage.CallAllAnims();
         movinig = true;
+        Invoke("MovingFalse", 2f);
         for (int i = 0; i < 3; i++)
         {
             levelNo[i].SetActive(false);
@@ -324,7 +325,7 @@ public class MenuManager : MonoBehaviour {
     }
     public void NextButtonClick2()
     {
-        if (LevelUnlockheck1(StaticVariables._levelNumber2 + 1))
+        if (StaticVariables._unlockedLevels2 >= StaticVariables._levelNumber2 + 1)
         {
             if (StaticVariables._levelNumber2 == 15)
             {

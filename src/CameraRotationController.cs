@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TestControlles : MonoBehaviour
+public class CameraRotationController : MonoBehaviour
 {
     public float _minXAngle;
     public float _maxXAngle;
@@ -27,6 +27,41 @@ public class TestControlles : MonoBehaviour
     float extraXVal;
     float extraYVal;
 	public GameObject fireEffect;
+    public Animator _gunAnim;
+    float _normalFieldOfView;
+
+    void Start()
+    {
+        _normalFieldOfView = _targetCamera.fieldOfView;
+    }
+
+    /// <summary>
+    /// Zoom on or off: the scope texture shows only while zoomed.
+    /// </summary>
+    public void ZoomClicked()
+    {
+        GameManager._manager.zoomMode = !GameManager._manager.zoomMode;
+        _pointerTexture.enabled = GameManager._manager.zoomMode;
+    }
+
+    /// <summary>
+    /// While zoomed the scope follows the target field of view, otherwise it is back at its own.
+    /// </summary>
+    void LateUpdate()
+    {
+        _targetCamera.fieldOfView = GameManager._manager.zoomMode ? _targetFieldOfView : _normalFieldOfView;
+    }
+
+    /// <summary>
+    /// Re-bases the drag, so the next move goes on from the current aim.
+    /// </summary>
+    public void SetTouchPosition()
+    {
+        if (Input.touchCount > 0)
+            firstPoint = Input.GetTouch(0).position;
+        xTemp = rotationX;
+        yTemp = rotationY;
+    }
 
     /// <summary>
     /// Drag to aim: rotation is the angle at touch start plus the drag, so touching again continues
