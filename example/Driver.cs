@@ -26,7 +26,7 @@ public static class Driver
 		if (a.Length == 0) return;
 		switch (a[0])
 		{
-			case "load": Application.LoadLevel(a[1]); Wait(FrameTime); break;
+			case "load": Application.LoadLevel(a[1]); Wait(2 * FrameTime); break;
 			case "wait": Wait(F(a[1])); break;
 			case "tap":
 				Input.mousePosition = new Vector3(F(a[1]), F(a[2]), 0);
@@ -54,17 +54,17 @@ public static class Driver
 		}
 	}
 
-	/// <summary>One finger, or two, from their first points to their last over a few frames.</summary>
+	/// <summary>One finger, or two, from their first points to their last over a few frames, then held and lifted.</summary>
 	static void Fingers(params Vector2[] path)
 	{
 		const int steps = 6;
-		for (int s = 0; s <= steps + 1; s++)
+		for (int s = 0; s <= steps + 2; s++)
 		{
 			for (int f = 0; f < path.Length / 2; f++)
 			{
 				Vector2 from = path[2 * f], to = path[2 * f + 1];
 				float t = Math.Min(s, steps) / (float)steps, prev = Math.Max(0, Math.Min(s - 1, steps)) / (float)steps;
-				var phase = s == 0 ? TouchPhase.Began : s > steps ? TouchPhase.Ended : TouchPhase.Moved;
+				var phase = s == 0 ? TouchPhase.Began : s > steps + 1 ? TouchPhase.Ended : s > steps ? TouchPhase.Stationary : TouchPhase.Moved;
 				Vector2 at = from + Scale(to - from, t);
 				Input.touches.Add(new Touch { fingerId = f, position = at, deltaPosition = at - (from + Scale(to - from, prev)), phase = phase });
 			}

@@ -231,6 +231,8 @@ public static class Scenes
 		fire.AddComponent<FireEffect>();
 		Obj("Water", 0, 0, 20).AddComponent<MeshRenderer>().gameObject.AddComponent<WaterMovement>();
 		Obj("LowrryTrigger").AddComponent<LowrryTrigger>()._lowrry = Obj("Lorry", 40, 10, 30);
+		Obj("Wall", 0, 10, 200).AddComponent<BoxCollider>().size = new Vector3(400, 400, 2);
+		Obj("MenuMusic", tag: "AudioSource").AddComponent<AudioSource>();
 		var fail = Obj("LevelFailTrigger", -60, 10, 0);
 		var failBox = fail.AddComponent<BoxCollider>();
 		failBox.isTrigger = true;
