@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The coin effect: each time it is switched on it puts its reward into the bank, then switches
-/// itself off so the next kill can switch it on again.
+/// itself off at the end of that frame so the next kill can switch it on again.
 /// </summary>
 public class PointController : MonoBehaviour {
 
@@ -11,10 +11,9 @@ public class PointController : MonoBehaviour {
 	void OnEnable(){
 
 		PlayerPrefs.SetInt(GameEnums.moneyInTheBank, PlayerPrefs.GetInt(GameEnums.moneyInTheBank) + reward);
-		Invoke("SwitchOff", 0.5f);
 	}
 
-	void SwitchOff(){
+	void LateUpdate(){
 
 		gameObject.SetActive(false);
 	}
