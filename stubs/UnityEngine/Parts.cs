@@ -23,9 +23,9 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { A, D }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum WrapMode { Default, Once, Loop }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum WrapMode { Once, Loop }
+	public enum ScaleMode { ScaleToFit }
 
 	public struct Touch
 	{
