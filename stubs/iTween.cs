@@ -36,7 +36,7 @@ public class iTween : MonoBehaviour
 		if (reverse) t.Begin();
 	}
 
-	bool Local { get { return kind == "scale" || (args.ContainsKey("local") && (bool)args["local"]); } }
+	bool Local { get { return args.ContainsKey("local") && (bool)args["local"]; } }
 
 	Vector3 Value
 	{

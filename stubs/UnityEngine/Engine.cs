@@ -78,10 +78,10 @@ namespace UnityEngine
 			}
 			foreach (var r in routines.ToList())
 				if (r.frame != frameCount && Time.time >= r.until && routines.Contains(r)) Step(r);
-			foreach (var b in Behaviours()) if (b.started && Live(b)) Call(b, "LateUpdate");
+			foreach (var b in all) if (b.started && Live(b)) Call(b, "LateUpdate");
 			Triggers();
 			Drawn.Clear();
-			foreach (var b in Behaviours()) if (b.started && Live(b)) Call(b, "OnGUI");
+			foreach (var b in all) if (b.started && Live(b)) Call(b, "OnGUI");
 			foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); DoDestroy(d.obj); }
 			Input.Clear();
 			if (pendingLevel != null) LoadPending();

@@ -171,8 +171,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, null, routine); }
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
-			return Engine.StartRoutine(this, methodName, (IEnumerator)Engine.Method(GetType(), methodName, value != null)
-				.Invoke(this, value == null ? null : Engine.Args(Engine.Method(GetType(), methodName, true), value)));
+			var method = Engine.Method(GetType(), methodName, value != null);
+			return Engine.StartRoutine(this, methodName, (IEnumerator)method.Invoke(this, Engine.Args(method, value)));
 		}
 		public void StopCoroutine(string methodName) { Engine.routines.RemoveAll(r => r.owner == (object)this && r.name == methodName); }
 		public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == (object)this); }
