@@ -88,7 +88,7 @@ public static class Driver
 	{
 		var s = new StringBuilder();
 		s.AppendLine("scene " + Application.loadedLevelName + ", timeScale " + Time.timeScale);
-		foreach (var t in Engine.Live<GUIText>().Where(t => t.text != ""))
+		foreach (var t in Engine.Live<GUIText>().Where(t => !string.IsNullOrEmpty(t.text)))
 			s.AppendLine("text " + t.name + ": " + t.text.Replace("\n", " / "));
 		var screen = new Rect(0, 0, Screen.width, Screen.height);
 		foreach (var t in Engine.Live<GUITexture>().Where(t => Overlaps(t.GetScreenRect(), screen)))

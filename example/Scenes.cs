@@ -222,7 +222,7 @@ public static class Scenes
 			bullet.AddComponent<TrailRenderer>();
 			Obj("BulletMesh", parent: bullet).AddComponent<MeshRenderer>();
 			gm._bulletPrefabs[i] = Engine.Prefab(bullet);
-			gm._GunsPropertie[i] = new Gunproperties { _bulletsCount = 3 + i, _totalBullets = 30, _reloadTIme = 2 + 0.25f * i };
+			gm._GunsPropertie[i] = new Gunproperties { _bulletsCount = 3 + i, _totalBullets = 30, _reloadTIme = 2.5f + 0.25f * i };
 		}
 
 		// Effects

@@ -77,7 +77,7 @@ public class LevelPlayTests
 		Assert.Equal(GunStateProp.reloading, gm._state);
 		Assert.StartsWith("Reload", Play.Text("Reload"));
 		Assert.True(gm._cameraController._gunAnim.GetBool("ReloadGun"));
-		Play.Do("wait 1.6");
+		Play.Do("wait 2.1");
 		Assert.Equal(GunStateProp.idle, gm._state);
 		Assert.Equal(5f, Play.Get<float>(gm, "bulletsCount"));
 		Assert.Equal("", Play.Text("Reload"));
@@ -160,6 +160,7 @@ public class LevelPlayTests
 		Assert.False(GameManager._manager.levelFail);
 		Play.Do("wait 1");
 		Assert.True(GameManager._manager.levelFail);
+		Assert.Contains("texture FailBg", Driver.Show());
 
 		Play.Level(3, 1);
 		Play.Do("wait 30");
