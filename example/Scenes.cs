@@ -177,14 +177,14 @@ public static class Scenes
 		gm._levelComplete = Page("LevelComplete", "CompleteBg", "NextMission");
 		gm._nextMission = gm._levelComplete.transform.Find("NextMission").guiTexture;
 		gm._missionReward = Text("MissionReward", 0.5f, 0.6f);
-		gm._headShots = Text("TimeBonus", 0.5f, 0.5f);
+		gm._headShots = Text("HeadShots", 0.5f, 0.5f);
 		gm._totalScore = Text("TotalScore", 0.5f, 0.4f);
 
 		// The player: the aim controller turns the scope camera, which carries the gun.
 		var player = Obj("Player", tag: "Player");
 		var aim = Obj("CameraRotationController", parent: player);
 		var control = aim.AddComponent<CameraRotationController>();
-		control._minYAngle = -30; control._maxYAngle = 30; control._minXAngle = -30; control._maxXAngle = 30;
+		control._minYAngle = -30; control._maxYAngle = 30; control._minXAngle = -60; control._maxXAngle = 60;
 		control._targetFieldOfView = 30;
 		var scope = Obj("ScopeCamera", parent: aim, tag: "MainCamera");
 		control._targetCamera = scope.AddComponent<Camera>();
@@ -253,7 +253,7 @@ public static class Scenes
 		lm._playerPos = new GameObject[15];
 		for (int n = 1; n <= 15; n++)
 		{
-			var level = Obj("Level" + n);
+			var level = Obj("Level" + n, 0, 0, 50);
 			var text = level.AddComponent<LevelTextandtarget>();
 			text._levelTargetCount = n % 5 == 0 ? 2 : 1;
 			text._levelDescriptionText = "Theme " + theme + " mission " + n + "-Eliminate " + text._levelTargetCount + " target" + (n % 5 == 0 ? "s" : "") + "-Leave the others alive";

@@ -93,7 +93,7 @@ public class CameraRotationController : MonoBehaviour
                 float tempRotationX = xTemp + (secondPoint.x - firstPoint.x) * 180f / Screen.width * (_targetFieldOfView / 60);
                 float tempRotationY = yTemp + (secondPoint.y - firstPoint.y) * 90f / Screen.height * (_targetFieldOfView / 60);
                 // The limits shift by field of view over 30, for example 2 degrees at 60.
-                rotationX = Mathf.Clamp(tempRotationX, _minYAngle + _targetFieldOfView / 30, _maxYAngle + _targetFieldOfView / 30);
+                rotationX = Mathf.Clamp(tempRotationX, _minXAngle + _targetFieldOfView / 30, _maxXAngle + _targetFieldOfView / 30);
                 rotationY = Mathf.Clamp(tempRotationY, _minYAngle + _targetFieldOfView / 30, _maxYAngle + _targetFieldOfView / 30);
             }
         }

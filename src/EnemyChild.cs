@@ -261,7 +261,7 @@ public class EnemyChild : MonoBehaviour {
 			// x.
 			if(this.transform.localPosition.x < (initPos.x - 150))
 			{
-				this.transform.position = initPos;
+				this.transform.localPosition = initPos;
 				this.transform.rotation = initRot;
 			}
 			break;
@@ -272,7 +272,7 @@ public class EnemyChild : MonoBehaviour {
 
 			// stateNum 5 reaching 30 units past its start triggers the blast and a failed level 3
 			// seconds later.
-			if(this.transform.localPosition.x < (initPos.x - 30))
+			if(this.transform.localPosition.x < (initPos.x - 30) && !IsInvoking("fail") && !GameManager._manager.levelFail)
 			{
 				blastAll();
 				Invoke("fail",3);

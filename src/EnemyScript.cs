@@ -375,6 +375,7 @@ public class EnemyScript : MonoBehaviour
 			dead = true;
 			GameManager._manager.AlertAllEnemy (transform.position, 20.0f);
 			walk = false;
+			run = false;
 		}
     }
 

@@ -251,9 +251,10 @@ public class GameManager : MonoBehaviour {
 			Screen.lockCursor = true;
 		}
 
-		// Every mouse-button-0 press, or a touch that Unity reports as one, fires a shot,
-		// including presses on the slider.
-		if(Input.GetMouseButtonDown(0)){
+		// A mouse-button-0 press, or a touch that Unity reports as one, fires a shot, including
+		// presses on the slider, but only while the gun is idle and the level is neither paused
+		// nor failed.
+		if(Input.GetMouseButtonDown(0) && _state == GunStateProp.idle && !levelPaused && !levelFail){
 			
 			BulletShoot();
 		}
@@ -895,8 +896,8 @@ public class GameManager : MonoBehaviour {
 		
 		_missionReward.text = val.ToString();
 		
-		// Chains to the next counter. The value is the timer value times 100.
-		StartCoroutine("SetScoreOfHeadShots",EnemyScript.tempTime*100);
+		// Chains to the next counter. The value is 5000 per head shot.
+		StartCoroutine("SetScoreOfHeadShots",(int)(5000*headShotCount));
 		
 	}
 	
@@ -918,9 +919,8 @@ public class GameManager : MonoBehaviour {
 		
 		_headShots.text = val.ToString();
 		
-		// Shows 5000 plus 100 times the timer value. This can differ from the head-shot score
-		// saved in LevelWin.
-		StartCoroutine("SetScoreOfTotal",(5000+(100*EnemyScript.tempTime)));
+		// Shows 5000 plus 5000 per head shot, the score saved in LevelWin.
+		StartCoroutine("SetScoreOfTotal",(int)(5000+(5000*headShotCount)));
 		
 	}
 	 

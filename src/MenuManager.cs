@@ -130,7 +130,7 @@ public class MenuManager : MonoBehaviour {
         // Eases progress toward endProgress. Lerp only approaches the target, so the bar counts as
         // full once the rounded percentage exceeds 99.
         progress = Mathf.Lerp(progress, endProgress, Time.deltaTime * 0.8f);
-        if (proStatus > 99)
+        if (proStatus > 99 && loadingBg.enabled && !IsInvoking("levelSelectionPage"))
         {
             Invoke("levelSelectionPage", 1.5f);
             proStatus = 0;
@@ -154,6 +154,7 @@ public class MenuManager : MonoBehaviour {
             endProgress = 1;
             fontStyle.fontSize = 20;
             fontStyle.normal.textColor = Color.white;
+            movinig = true;
         }
     }
     public void levelSelectionPage()
@@ -360,13 +361,13 @@ public class MenuManager : MonoBehaviour {
         _next.enabled = false;
         // Slides the store row to its second page. Only one of the next and previous arrows stays
         // visible.
-        iTween.MoveTo(_storeParent, iTween.Hash("x",-0.95f, "easseType", iTween.EaseType.linear));
+        iTween.MoveTo(_storeParent, iTween.Hash("x",-0.95f, "easetype", iTween.EaseType.linear));
     }
     public void OnStorePre()
     {
         _next.enabled = true;
         _pre.enabled = false;
-        iTween.MoveTo(_storeParent, iTween.Hash("x", 0.08f, "easseType", iTween.EaseType.linear));
+        iTween.MoveTo(_storeParent, iTween.Hash("x", 0.08f, "easetype", iTween.EaseType.linear));
         
     }
     

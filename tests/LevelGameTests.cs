@@ -68,14 +68,16 @@ public class MenuTests
 		Play.Do("wait 5");
 		Assert.Contains(" 100%", Engine.Drawn);
 
-		Play.Do("wait 3");
+		Play.Do("wait 1.6");
 		Assert.True(Play.Find<GUITexture>("LevelSelectionBg").enabled);
 		Assert.False(Play.Find<GUITexture>("LoadingBg").enabled);
 		Assert.True(Play.Active("Theme1Panel"));
 		Assert.False(Play.Active("Theme2Panel"));
+		Play.Do("send MenuManager OnLevelButtonClick 1", "wait 1.5");
+		Assert.True(Play.Active("Theme2Panel"));
 		Assert.Equal(0.42f, Play.X("Theme1"), 2);
 
-		Play.Do("wait 4", "send MenuManager OnThemeHomeClick", "wait 1");
+		Play.Do("wait 1", "send MenuManager OnThemeHomeClick", "wait 1");
 		Assert.Equal(1.2f, Play.X("Theme1"), 2);
 		Assert.Equal(0.42f, Play.X("Play"), 2);
 	}

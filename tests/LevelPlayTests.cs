@@ -44,7 +44,7 @@ public class LevelPlayTests
 		Play.Do("drag 640 400 740 400");
 		Assert.Equal(360 - 100 * 180f / 1280 / 2, aim.localEulerAngles.y, 0);
 		Play.Do("drag 0 400 1280 400");
-		Assert.Equal(360 - 31, aim.localEulerAngles.y, 0);
+		Assert.Equal(360 - 61, aim.localEulerAngles.y, 0);
 		Assert.False(gm.zoomMode);
 		Assert.Equal(60f, scope.fieldOfView);
 
@@ -74,6 +74,8 @@ public class LevelPlayTests
 		Assert.Equal(GunStateProp.idle, gm._state);
 		for (int i = 0; i < 4; i++) Play.Do("tap 640 400", "wait 1.1");
 		Play.Do("wait 1");
+		Assert.Equal(GunStateProp.reloading, gm._state);
+		Play.Do("tap 640 400");
 		Assert.Equal(GunStateProp.reloading, gm._state);
 		Assert.StartsWith("Reload", Play.Text("Reload"));
 		Assert.True(gm._cameraController._gunAnim.GetBool("ReloadGun"));
@@ -145,10 +147,19 @@ public class LevelPlayTests
 		Play.Do("wait 3");
 		Assert.True(GameManager._manager.levelFail);
 
+		Play.Level(1, 2);
+		Play.Do("wait 5.1");
+		Assert.True(Play.X("Target") > -10);
+		Assert.Equal(0f, GameObject.Find("Target").transform.position.z, 1);
+
 		Play.Level(2, 2);
 		Play.Do("wait 1");
 		Assert.Equal(-4f, Play.X("Target"), 0);
 		Assert.True(Play.Find<EnemyScript>("Target").transform.GetChild(0).GetComponent<Animator>().GetBool("Walk"));
+		Play.Do("set Target EnemyScript run True", "drag 640 400 670 400", "tap 640 400", "wait 0.5");
+		float shotAt = Play.X("Target");
+		Play.Do("wait 1");
+		Assert.Equal(shotAt, Play.X("Target"));
 	}
 
 	[Fact]
@@ -182,10 +193,9 @@ public class LevelPlayTests
 		Assert.Contains("AndroidJavaClass com.example.passmsg.MainActivity.SHOWRATING", Engine.Log);
 		Assert.Contains("Ad: LEVEL_COMPLETE", Engine.Log);
 		Play.Do("wait 4");
-		int time = EnemyScript.tempTime;
 		Assert.Equal("5000", Play.Text("MissionReward"));
-		Assert.Equal((time * 100).ToString(), Play.Text("TimeBonus"));
-		Assert.Equal((5000 + time * 100).ToString(), Play.Text("TotalScore"));
+		Assert.Equal("0", Play.Text("HeadShots"));
+		Assert.Equal("5000", Play.Text("TotalScore"));
 		Assert.Equal(0.42f, Play.X("NextMission"), 2);
 
 		Play.Do("send GameManager NextMission", "wait 3.5");
@@ -203,7 +213,7 @@ public class LevelPlayTests
 		Assert.DoesNotContain(Engine.Log, l => l.Contains("SHOWRATING"));
 
 		Play.Level(1, 1);
-		Play.Do("send GameManager LevelFail", "tap 640 400", "wait 3.5");
+		Play.Do("tap 640 400", "send GameManager LevelFail", "wait 3.5");
 		Assert.False(GameManager._manager.levelWin);
 		Assert.Equal(0, PlayerPrefs.GetInt("ScoreVal"));
 	}
