@@ -47,6 +47,6 @@ public class FadeMeOut : MonoBehaviour {
     {
 
         // Keeps the texture's size and moves it to the origin through the scale controller.
-        guiObject.pixelInset = ScaleController.scaledRect(0, 0, guiObject.gameObject.guiTexture.pixelInset.width, guiObject.gameObject.guiTexture.pixelInset.height);
+        guiObject.pixelInset = ScaleController.scaledRect(0, 0, guiObject.pixelInset.width, guiObject.pixelInset.height);
     }
 }

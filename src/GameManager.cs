@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour {
 			PlayerPrefs.SetInt("GameStatus",0);
 		}
 		
-		helpPopUp.guiTexture.gameObject.SetActive(false);
+		helpPopUp.gameObject.SetActive(false);
 		_reload.text = string.Empty;
 
 		Screen.lockCursor = true;
@@ -368,7 +368,7 @@ public class GameManager : MonoBehaviour {
 
 		RaycastHit _hit;
 
-		if(Physics.Raycast(_cameraController._targetCamera.transform.position,_cameraController._targetCamera.transform.transform.forward,out _hit , 10000f)){
+		if(Physics.Raycast(_cameraController._targetCamera.transform.position,_cameraController._targetCamera.transform.forward,out _hit , 10000f)){
 
 			bool headShot = false;
 			bulletsCount--;
@@ -855,7 +855,7 @@ public class GameManager : MonoBehaviour {
 
 		}else{
 
-			helpPopUp.guiTexture.gameObject.SetActive(true);
+			helpPopUp.gameObject.SetActive(true);
 		}
 		
 		_levelDetailsUI.SetActive(false);
@@ -865,7 +865,7 @@ public class GameManager : MonoBehaviour {
 
 	public void offHelpPopUp(){
 
-		helpPopUp.guiTexture.gameObject.SetActive(false);
+		helpPopUp.gameObject.SetActive(false);
 
 		_shootButton.enabled = true;
 

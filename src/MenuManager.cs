@@ -58,7 +58,7 @@ public class MenuManager : MonoBehaviour {
     /// </summary>
     void OnGUI()
     {
-        if (LoadingBar[0] == null || !loadingBg.GetComponent<GUITexture>().enabled) return;
+        if (LoadingBar[0] == null || !loadingBg.enabled) return;
         setGUIScale();
         GUI.DrawTexture(new Rect(475f, 650f, 305f, 30f), LoadingBar[0]);
         // The group clips the fill texture to 305 times progress. For example, progress 0.4 shows
@@ -149,7 +149,7 @@ public class MenuManager : MonoBehaviour {
             homePage.ReverseAll();
             loading.text = "Loading";
             _loadingText.text = "...";
-            loadingBg.GetComponent<GUITexture>().enabled = true;
+            loadingBg.enabled = true;
             proStatus = 0;
             endProgress = 1;
             fontStyle.fontSize = 20;
@@ -162,10 +162,10 @@ public class MenuManager : MonoBehaviour {
         StopCoroutine("SetText");
         _loadingText.text = string.Empty;
         loading.text = string.Empty;
-        loadingBg.GetComponent<GUITexture>().enabled = false;
-        loadingBar.GetComponent<GUITexture>().enabled = false;
-        loadingBox.GetComponent<GUITexture>().enabled = false;
-        levelSelectionBg.GetComponent<GUITexture>().enabled = true;
+        loadingBg.enabled = false;
+        loadingBar.enabled = false;
+        loadingBox.enabled = false;
+        levelSelectionBg.enabled = true;
         themePage.CallAllAnims();
         movinig = true;
         Invoke("MovingFalse", 2f);

@@ -214,7 +214,7 @@ public class MenuPage : MonoBehaviour
 	/// </summary>
 	private void SetToScaleController(GUITexture guiObject)
 	{
-		guiObject.pixelInset = ScaleController.scaledRect(0, 0, guiObject.gameObject.guiTexture.pixelInset.width, guiObject.gameObject.guiTexture.pixelInset.height);
+		guiObject.pixelInset = ScaleController.scaledRect(0, 0, guiObject.pixelInset.width, guiObject.pixelInset.height);
 	}
 	private void SetToActiveButton(GameObject gObject, string loadLevel)
 	{

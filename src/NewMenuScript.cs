@@ -17,13 +17,13 @@ public class NewMenuScript : MonoBehaviour {
     /// </summary>
     public static void SetToScaleController(GUITexture guiObject)
     {
-			guiObject.pixelInset = ScaleController.scaledRect(0,0,((Component)guiObject).gameObject.guiTexture.pixelInset.width, ((Component)guiObject).gameObject.guiTexture.pixelInset.height);
+			guiObject.pixelInset = ScaleController.scaledRect(0,0,guiObject.pixelInset.width, guiObject.pixelInset.height);
     }
 	public static void SetToScaledRected(GUITexture guiObject)
     {
                 // This call must come first, because the next line reads yDivValue and yValue from
                 // ScaleController.
-                ScaleController.scaledRected(((Component)guiObject).gameObject.guiTexture.pixelInset.width, ((Component)guiObject).guiTexture.pixelInset.height, 1280f, 480f);
+                ScaleController.scaledRected(guiObject.pixelInset.width, guiObject.pixelInset.height, 1280f, 480f);
 				guiObject.pixelInset = new Rect(0, 0, Screen.width/ScaleController.yDivValue, Screen.width/ScaleController.yValue);
     }
 }
