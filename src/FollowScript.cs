@@ -4,7 +4,7 @@ public class FollowScript : MonoBehaviour {
 
 
     public GameObject target;
-    UnityEngine.NavMeshAgent agent;
+    NavMeshAgent agent;
     public static string levelType;
 
     float hitPoints = 100f;
@@ -43,7 +43,7 @@ public class FollowScript : MonoBehaviour {
         }
 
         audioSource = gameObject.GetComponent<AudioSource>();
-        agent = GetComponent<UnityEngine.NavMeshAgent>();
+        agent = GetComponent<NavMeshAgent>();
         // The base speed is captured before Update can zero it, so walking can restore it later.
         walkSpeed_NavMesh = agent.speed;
         gameStateHandler = GameObject.Find("GameStateHandler").GetComponent<GameStateHandler>();
@@ -60,7 +60,7 @@ public class FollowScript : MonoBehaviour {
         }
 
         WalkNavMesh();
-        coinInstantiator = GameObject.Find("FPS_Camera").gameObject.transform.Find("coinEffect1").gameObject;
+        coinInstantiator = GameObject.Find("FPS_Camera").transform.Find("coinEffect1").gameObject;
         pointController = coinInstantiator.GetComponent<PointController>(); /*Transfers reward points to point controller*/
     }
 
@@ -99,7 +99,7 @@ public class FollowScript : MonoBehaviour {
         // Zeroing x and z keeps the zombie upright when the player stands higher or lower.
         gameObject.transform.eulerAngles = new Vector3(0, gameObject.transform.eulerAngles.y, 0);
         /*If zombie is far from player then play walk animation else if near attack*/
-        if (UnityEngine.Vector3.Distance(target.transform.position, gameObject.transform.position) > distanceFromTarget && !isPlayingWalk)
+        if (Vector3.Distance(target.transform.position, gameObject.transform.position) > distanceFromTarget && !isPlayingWalk)
         {
             WalkNavMesh();
         }
@@ -128,13 +128,13 @@ public class FollowScript : MonoBehaviour {
     void Attack()
     {
 
-        int randomAttackIndex = UnityEngine.Random.Range(0, attackAnimations.Length);
+        int randomAttackIndex = Random.Range(0, attackAnimations.Length);
         attackName = attackAnimations[randomAttackIndex];
         animation.CrossFade(attackName);
         animation.wrapMode = WrapMode.Loop;
         isPlayingWalk = false;
         isPlayingAttack = true;
-        audioSource.clip = attackSounds[UnityEngine.Random.Range(0, attackSounds.Length)];
+        audioSource.clip = attackSounds[Random.Range(0, attackSounds.Length)];
         audioSource.loop = true;
         audioSource.volume = 1;
         audioSource.Play();
@@ -144,11 +144,11 @@ public class FollowScript : MonoBehaviour {
     {
         if (!target)
             return;
-        audioSource.clip = walkSounds[UnityEngine.Random.Range(0, walkSounds.Length)];
+        audioSource.clip = walkSounds[Random.Range(0, walkSounds.Length)];
         audioSource.loop = true;
         audioSource.volume = 1;
         audioSource.Play();
-        int randomWalkIndex = UnityEngine.Random.Range(0, walkAnimations.Length);
+        int randomWalkIndex = Random.Range(0, walkAnimations.Length);
         walkName = walkAnimations[randomWalkIndex];
         animation.CrossFade(walkName);
         // zombi_run adds 2 to the base speed, for example 3.5 becomes 5.5.
@@ -179,7 +179,7 @@ public class FollowScript : MonoBehaviour {
         if (hitPoints <= 0)
         {
             isDead = true;
-            audioSource.clip = dieSounds[UnityEngine.Random.Range(0, dieSounds.Length)];
+            audioSource.clip = dieSounds[Random.Range(0, dieSounds.Length)];
             audioSource.loop = false;
             audioSource.volume = 1;
             audioSource.Play();
@@ -201,7 +201,7 @@ public class FollowScript : MonoBehaviour {
 
                 pointController.reward = 100;
                 gameStateHandler.noOfZombiesKilled++;
-                randomAnimIndex = UnityEngine.Random.Range(0, deathAnimations.Length);
+                randomAnimIndex = Random.Range(0, deathAnimations.Length);
             }
                 
             coinInstantiator.SetActive(true);

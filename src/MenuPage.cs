@@ -222,8 +222,8 @@ public class MenuPage : MonoBehaviour
 		loadLevelName = loadLevel;
 		// Shrinks the button slightly after 0.1 s, then returns it to scale 0 and loads the scene
 		// once that tween completes.
-		iTween.ScaleTo(gObject.gameObject, iTween.Hash("x", -0.02f, "y", -0.02f, "time", 0.1f, "delay", 0.1f, "easetype", "easeInOutQuart"));
-		iTween.ScaleTo(gObject.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.1f, "delay", 0.2f, "easetype", "easeInOutQuart", "onComplete", "RequestToLoadLevel", "onCompleteTarget", this.gameObject));
+		iTween.ScaleTo(gObject, iTween.Hash("x", -0.02f, "y", -0.02f, "time", 0.1f, "delay", 0.1f, "easetype", "easeInOutQuart"));
+		iTween.ScaleTo(gObject, iTween.Hash("x", 0, "y", 0, "time", 0.1f, "delay", 0.2f, "easetype", "easeInOutQuart", "onComplete", "RequestToLoadLevel", "onCompleteTarget", this.gameObject));
 	}
 	
 	/// <summary>

@@ -38,9 +38,9 @@ public class RandomizeCharacter : MonoBehaviour {
         // cap2Obj and coatObj must be assigned whenever cap1Obj is.
         if (cap1Obj != null)
         {
-            cap1Obj.gameObject.SetActive(cap1);
-            cap2Obj.gameObject.SetActive(false);
-            coatObj.gameObject.SetActive(coat);
+            cap1Obj.SetActive(cap1);
+            cap2Obj.SetActive(false);
+            coatObj.SetActive(coat);
         }
         if (nogun)
         {

@@ -31,7 +31,7 @@ public class SoundManager : MonoBehaviour {
         GameObject[] AudioSources = GameObject.FindGameObjectsWithTag("AudioSource");
         for (int i = 0; i < AudioSources.Length; i++)
         {
-            Destroy(AudioSources[i].gameObject);
+            Destroy(AudioSources[i]);
         }
     }
 	public void OnLevelFail()
