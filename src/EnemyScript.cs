@@ -344,7 +344,7 @@ public class EnemyScript : MonoBehaviour
 				return;
 			
 			AudioSource.PlayClipAtPoint(SoundManager._soundManager._characterFall, Vector3.zero);
-			GameObject g = Instantiate (BloodEffect, _pos.position, Quaternion.identity) as GameObject;
+			Instantiate (BloodEffect, _pos.position, Quaternion.identity);
 			print("britevan");
 			Invoke("CallDestroyed",4);
 			Dead ();
