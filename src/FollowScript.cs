@@ -8,7 +8,7 @@ public class FollowScript : MonoBehaviour {
     public static string levelType;
 
     float hitPoints = 100f;
-    float healPercent = 200f;
+    float framesPerHit = 200f;
     FPSPlayer fpsPlayer;
     int counter;
     bool isDead;
@@ -117,7 +117,7 @@ public class FollowScript : MonoBehaviour {
             counter++;
             // Counts frames while attacking. Every 200th frame deals 10 damage, so at 60 fps that
             // is about 3 per second.
-            if (counter % healPercent == 0)
+            if (counter % framesPerHit == 0)
             {
                 counter = 0;
                 fpsPlayer.ApplyDamage(10);/*Each hit of the zombie deals 10 damage*/
